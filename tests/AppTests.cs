@@ -5,6 +5,7 @@ using Android.Widget;
 using Xunit;
 using YGNBuses;
 using YGNBuses.da;
+using YGNBuses.entity;
 
 // Every test starts the app, which rewrites the one database copy, so they run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -105,6 +106,15 @@ public class AppTests
 		Assert.Equal(new[] { "Sule - Hledan", "Hledan - Insein Market" }, dbHelp.getBusesData("3", "Hledan").Select(bus => bus.route1_en));
 		Assert.Equal(new[] { "၂၁", "၅၁" }, dbHelp.getBusesData("2", "မြေနီကုန်း").Select(bus => bus.no_en));
 		Assert.Equal(new[] { 1, 3 }, dbHelp.getBusesIDbyStopName("1", "ဆူးေလ").Select(bus => bus.unique_id));
+
+		// A reused row for a line of an unknown colour drops the colour of the row it showed before.
+		string reusedColour(BaseAdapter rows, int id)
+		{
+			return rows.GetView(1, rows.GetView(0, null, null), null).FindViewById<TextView>(id).Background.ToString();
+		}
+		Assert.Equal("Transparent", reusedColour(new ListAdapterBuses(host.Top, new[] { new bus_no { no_zg = "1", route1_mm = "a", color = "Red" }, new bus_no { no_zg = "2", route1_mm = "b", color = "Orange" } }), Resource.Id.txtListRow1));
+		Assert.Equal("Transparent", reusedColour(new ListAdapterBusIDLang(host.Top, new[] { new bus_id_lang { no_en = "1", route1_en = "a", color = "Red" }, new bus_id_lang { no_en = "2", route1_en = "b", color = "Orange" } }), Resource.Id.txtListRow1));
+		Assert.Equal("Transparent", reusedColour(new ListAdapterBusRouteCustomized(host.Top, new[] { new bus_id_info { stop_name_en = "a", road_en = "b", township_en = "c", color = "Red" }, new bus_id_info { stop_name_en = "a", road_en = "b", township_en = "c", color = "Orange" } }), Resource.Id.txtStopNameRow3));
 	}
 
 	[Fact]

@@ -48,8 +48,8 @@ namespace YGNBuses.da
             var txtListRow1View = view.FindViewById<TextView>(YGNBuses.Resource.Id.txtListRow1);
             var txtListRow2View = view.FindViewById<TextView>(YGNBuses.Resource.Id.txtListRow2);
 
-            // color must not be null, because ToLower would throw. Unknown colours set no
-            // background, and a reused row then keeps the previous row's colour.
+            // color must not be null, because ToLower would throw. Unknown colours clear the
+            // background, so a reused row drops the previous row's colour.
             switch (items[position].color.ToLower())
             {
                 case "violet":
@@ -66,6 +66,9 @@ namespace YGNBuses.da
                     break;
                 case "brown":
                     txtListRow1View.SetBackgroundColor(Color.Brown);
+                    break;
+                default:
+                    txtListRow1View.SetBackgroundColor(Color.Transparent);
                     break;
             }
             

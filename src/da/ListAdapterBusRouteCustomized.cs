@@ -70,8 +70,8 @@ namespace YGNBuses.da
             txtStopIDRow3.TextAlignment = TextAlignment.Center;
            
             // Only violet, green, blue, red and brown set a background, matched without regard to
-            // case. Any other value leaves a reused view's earlier colour in place, and a null
-            // colour throws.
+            // case. Any other value clears a reused view's earlier colour, and a null colour
+            // throws.
             switch (items[position].color.ToLower())
             {
                 case "violet":
@@ -88,6 +88,9 @@ namespace YGNBuses.da
                     break;
                 case "brown":
                     txtStopIDRow3.SetBackgroundColor(Color.Brown);
+                    break;
+                default:
+                    txtStopIDRow3.SetBackgroundColor(Color.Transparent);
                     break;
             }
 

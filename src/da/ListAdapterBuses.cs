@@ -50,8 +50,8 @@ namespace YGNBuses.da
             var txtListRow2View = view.FindViewById<TextView>(YGNBuses.Resource.Id.txtListRow2);
 
 
-            // A null color throws here. Unmatched colour names leave the background of a recycled
-            // row as it was.
+            // A null color throws here. Unmatched colour names clear the background of a recycled
+            // row.
             switch (items[position].color.ToLower())
             {
                 case "violet" :
@@ -68,6 +68,9 @@ namespace YGNBuses.da
                     break;
                 case "brown":
                     txtListRow1View.SetBackgroundColor(Color.Brown);
+                    break;
+                default:
+                    txtListRow1View.SetBackgroundColor(Color.Transparent);
                     break;
             }
             txtListRow1View.Text = items[position].no_zg;

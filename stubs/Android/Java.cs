@@ -61,6 +61,7 @@ namespace Android.Graphics
 		public static readonly Color Brown = new Color("Brown");
 		public static readonly Color ForestGreen = new Color("ForestGreen");
 		public static readonly Color DarkViolet = new Color("DarkViolet");
+		public static readonly Color Transparent = new Color("Transparent");
 
 		readonly string name;
 
