@@ -29,10 +29,10 @@ namespace YGNBuses
 
             var popupLsView = (ListView)FindViewById(Resource.Id.popuplstView);
 
-            // Array names do not match their contents: "mmRouteTexts" holds the English labels and
-            // is used for lang "3", "engRouteTexts" holds Unicode Myanmar for lang "2".
-            string[] mmRouteTexts = new string[] { "Route1", "Route2" };
-            string[] engRouteTexts = new string[] { "လမ်းကြောင်း၁", "လမ်းကြောင်း၂" };
+            // The route labels in each script: English for lang "3", Unicode Myanmar for lang "2"
+            // and Zawgyi for lang "1".
+            string[] engRouteTexts = new string[] { "Route1", "Route2" };
+            string[] mmRouteTexts = new string[] { "လမ်းကြောင်း၁", "လမ်းကြောင်း၂" };
             string[] zgRouteTexts = new string[] { "လမ္းေၾကာင္း၁", "လမ္းေၾကာင္း၂" };
 
             // An unknown lang leaves the list with no adapter, so nothing shows.
@@ -42,11 +42,11 @@ namespace YGNBuses
             }
             if (lang == "2")
             {
-                popupLsView.Adapter = new ArrayAdapter(this, Resource.Layout.text_middle_brown, Resource.Id.middle_brown_text_view_en, engRouteTexts);
+                popupLsView.Adapter = new ArrayAdapter(this, Resource.Layout.text_middle_brown, Resource.Id.middle_brown_text_view_en, mmRouteTexts);
             }
             if (lang == "3")
             {
-                popupLsView.Adapter = new ArrayAdapter(this, Resource.Layout.text_middle_brown, Resource.Id.middle_brown_text_view_en, mmRouteTexts);
+                popupLsView.Adapter = new ArrayAdapter(this, Resource.Layout.text_middle_brown, Resource.Id.middle_brown_text_view_en, engRouteTexts);
             }
             popupLsView.ItemClick += LstView_ItemClick;
         }
@@ -64,10 +64,10 @@ namespace YGNBuses
 
                 // The label text itself is passed as "Route"; BusRouteInfo compares it with the
                 // first-route spelling for the same language, so these strings must stay in step.
-                string Route = popupLsView.GetItemAtPosition(e.Position).ToString();
+                string route = popupLsView.GetItemAtPosition(e.Position).ToString();
                 Bundle packBusRouteInfo = new Bundle();
                 packBusRouteInfo.PutString("bus_no", busIdString);
-                packBusRouteInfo.PutString("Route", Route);
+                packBusRouteInfo.PutString("Route", route);
                 packBusRouteInfo.PutString("lang", lang);
 
                 info.PutExtras(packBusRouteInfo);
