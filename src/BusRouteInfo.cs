@@ -81,15 +81,15 @@ namespace YGNBuses
 
                 // Int32.Parse throws on a non-numeric "bus_no"; the fallback "0" parses and
                 // matches no line.
-                var Default1Buslang = busLangList.Where(wh => wh.unique_id == Int32.Parse(busNoString));
-                if (Default1Buslang.Any())
+                var selectedBus = busLangList.Where(wh => wh.unique_id == Int32.Parse(busNoString));
+                if (selectedBus.Any())
                 {
                     // SingleOrDefault throws if two rows share a unique_id, so unique_id must be
                     // unique per language list.
-                    ActionBar.Title = Default1Buslang.SingleOrDefault().no_en;
-                    string colorBudget = Default1Buslang.SingleOrDefault().color.ToLower();
+                    ActionBar.Title = selectedBus.SingleOrDefault().no_en;
+                    string busColor = selectedBus.SingleOrDefault().color.ToLower();
                     // Colours outside these five leave the toolbar's layout colour unchanged.
-                    switch (colorBudget)
+                    switch (busColor)
                     {
                         case "violet":
                             toolbar.SetBackgroundColor(Color.DarkViolet);
@@ -233,11 +233,11 @@ namespace YGNBuses
                         {
                             var toListforOrigin = toStopExistListBuses.Where(wh => wh.bus_id == toExistBusID);
 
-                            var fromStopForOriginID = toList.Select(tl => tl.stop_id);
+                            var toStopID = toList.Select(tl => tl.stop_id);
 
                             foreach (bus_id_info infoL in toListforOrigin)
                             {
-                                if (fromStopForOriginID.Contains(infoL.stop_id))
+                                if (toStopID.Contains(infoL.stop_id))
                                 {
                                     throughStopExistsID = infoL.stop_id;
                                     toStopExistsBusID = infoL.bus_id;

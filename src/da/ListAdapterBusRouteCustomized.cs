@@ -46,9 +46,9 @@ namespace YGNBuses.da
             if (view == null) // no view to re-use, create new
                 view = context.LayoutInflater.Inflate(YGNBuses.Resource.Layout.list_view_customized_bus_id_row, parent, false);
 
-            // The variable name says StopID, but it holds the stop-name view. That view gets the
-            // bus id, while txtStopIDRow2 gets the stop name.
-            var txtStopIDRow3 = view.FindViewById<TextView>(YGNBuses.Resource.Id.txtStopNameRow3);
+            // The view with the id txtStopNameRow3 gets the bus id, while txtStopIDRow2 gets the
+            // stop name.
+            var txtBusIDRow3 = view.FindViewById<TextView>(YGNBuses.Resource.Id.txtStopNameRow3);
             var txtStopIDRow2 = view.FindViewById<TextView>(YGNBuses.Resource.Id.txtStopIDRow2);
             var txtDetailRow2 = view.FindViewById<TextView>(YGNBuses.Resource.Id.txtIDDetailRow2);
             var txtRoadRow2 = view.FindViewById<TextView>(YGNBuses.Resource.Id.txtRoadRow2);
@@ -63,11 +63,11 @@ namespace YGNBuses.da
             txtTownshipRow2.Text = items[position].township_en.ToString();
             txtTownshipRow2.SetTextSize(Android.Util.ComplexUnitType.Pt, 6);
             // bus_id must not be null. Rows from the keyword search do not select bus_id.
-            txtStopIDRow3.Text = items[position].bus_id.ToString();
+            txtBusIDRow3.Text = items[position].bus_id.ToString();
 
-            txtStopIDRow3.SetTextSize(Android.Util.ComplexUnitType.Pt, 15);
-            txtStopIDRow3.SetTextColor(Color.White);
-            txtStopIDRow3.TextAlignment = TextAlignment.Center;
+            txtBusIDRow3.SetTextSize(Android.Util.ComplexUnitType.Pt, 15);
+            txtBusIDRow3.SetTextColor(Color.White);
+            txtBusIDRow3.TextAlignment = TextAlignment.Center;
            
             // Only violet, green, blue, red and brown set a background, matched without regard to
             // case. Any other value clears a reused view's earlier colour, and a null colour
@@ -75,22 +75,22 @@ namespace YGNBuses.da
             switch (items[position].color.ToLower())
             {
                 case "violet":
-                    txtStopIDRow3.SetBackgroundColor(Color.DarkViolet);
+                    txtBusIDRow3.SetBackgroundColor(Color.DarkViolet);
                     break;
                 case "green":
-                    txtStopIDRow3.SetBackgroundColor(Color.ForestGreen);
+                    txtBusIDRow3.SetBackgroundColor(Color.ForestGreen);
                     break;
                 case "blue":
-                    txtStopIDRow3.SetBackgroundColor(Color.Blue);
+                    txtBusIDRow3.SetBackgroundColor(Color.Blue);
                     break;
                 case "red":
-                    txtStopIDRow3.SetBackgroundColor(Color.Red);
+                    txtBusIDRow3.SetBackgroundColor(Color.Red);
                     break;
                 case "brown":
-                    txtStopIDRow3.SetBackgroundColor(Color.Brown);
+                    txtBusIDRow3.SetBackgroundColor(Color.Brown);
                     break;
                 default:
-                    txtStopIDRow3.SetBackgroundColor(Color.Transparent);
+                    txtBusIDRow3.SetBackgroundColor(Color.Transparent);
                     break;
             }
 
